@@ -423,12 +423,12 @@ namespace Agilent.BasebandStudio.N5110A
 
 		private void rateTxt_TB_Changed(object sender, System.EventArgs e)
 		{
-			// A multiline box receives "\r\n" on Enter. Finding the '\n' removes it together with
-			// the preceding '\r' and commits the value as if the box had been left.
+			// A multiline box receives "\r\n", or "\n" alone, on Enter. The newline is removed, with its
+			// '\r' where there is one, and the value is committed as if the box had been left.
 			int index = rate_TB.Text.IndexOf('\n');
 			if(-1 != index)
 			{
-				string temp = rate_TB.Text.Remove(index-1,2);
+				string temp = rate_TB.Text.Replace("\r", "").Replace("\n", "");
 				rate_TB.Text = temp;
 				rate_TB_Changed(sender, e);
 			}
@@ -513,7 +513,7 @@ namespace Agilent.BasebandStudio.N5110A
 			int index = amplitude_TB.Text.IndexOf('\n');
 			if(-1 != index)
 			{
-				string temp = amplitude_TB.Text.Remove(index-1,2);
+				string temp = amplitude_TB.Text.Replace("\r", "").Replace("\n", "");
 				amplitude_TB.Text = temp;
 				amplitude_TB_Changed(sender, e);
 			}
@@ -580,7 +580,7 @@ namespace Agilent.BasebandStudio.N5110A
 			int index = frequency_TB.Text.IndexOf('\n');
 			if(-1 != index)
 			{
-				string temp = frequency_TB.Text.Remove(index-1,2);
+				string temp = frequency_TB.Text.Replace("\r", "").Replace("\n", "");
 				frequency_TB.Text = temp;
 				frequency_TB_Changed(sender, e);
 			}
@@ -1095,13 +1095,11 @@ namespace Agilent.BasebandStudio.N5110A
 			int index = wfmFile.Text.IndexOf('\n');
 			if(-1 != index)
 			{
-				string temp = wfmFile.Text.Remove(index-1,2);
+				string temp = wfmFile.Text.Replace("\r", "").Replace("\n", "");
 				wfmFile.Text = temp;
 
-				// A name with no ':' has no drive and is taken as relative to the current waveform
-				// folder.
-				index = wfmFile.Text.IndexOf(':');
-				if(-1 == index)
+				// A name that is not rooted is taken as relative to the current waveform folder.
+				if(!Path.IsPathRooted(wfmFile.Text))
 				{
 					wfmFile.Text = m_streamControl.WaveformPath + wfmFile.Text;
 				}
