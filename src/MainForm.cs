@@ -1059,6 +1059,7 @@ namespace Agilent.BasebandStudio.N5110A
 					else
 					{
 						this.OnWfmEnd_CB.SelectedIndex = 0;
+						this.m_streamControl.LoopType = TerminationType.Forever;
 						updateStatusBar(nLoops.ResultString);
 					}
 

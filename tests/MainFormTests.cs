@@ -16,6 +16,7 @@ public class MainFormTests : IDisposable
 {
 	private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 	private mainForm form;
+	private string stats;
 	private string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 
 	public MainFormTests()
@@ -66,13 +67,18 @@ public class MainFormTests : IDisposable
 				return;
 			if(1 == queue.Count)
 				timer.Stop();
-			queue.Dequeue()(top);
+			// Invoked, not called: a window that the answer opens must not hold up this timer.
+			top.BeginInvoke(queue.Dequeue(), top);
 		};
 		timer.Start();
 	}
 
 	/// <summary>The text of a message box, as Mono's message box form holds it.</summary>
 	private static string Said(Form f) { return (string)f.GetType().GetField("msgbox_text", Any).GetValue(f); }
+
+	/// <summary>Keeps the text of the statistics that a stream shows when it ends.</summary>
+	private void AnswerStats() { Answer(f => { stats = Said(f); f.Close(); }); }
+	private void WaitStats() { Pump(() => null != stats); }
 
 	private static void Accept(Form f) { ((Button)f.AcceptButton).PerformClick(); }
 
@@ -154,12 +160,11 @@ public class MainFormTests : IDisposable
 		Type("wfmFile", Waveform("a.iq", 40000));
 		Stream.LoopType = TerminationType.XTimes;
 		Stream.LoopCount = 3;
-		string stats = null;
-		Answer(f => { stats = Said(f); f.Close(); });
+		AnswerStats();
 		Click("play_btn_Click");
 		Assert.False(Get<GroupBox>("Waveform_GB").Enabled);
 		Assert.True(Get<Button>("stop_btn").Enabled);
-		Pump(() => null != stats);
+		WaitStats();
 		Assert.Equal(30000, hw.SamplesWritten);
 		Assert.Contains("Samples streamed: 30000", stats);
 		Assert.Contains("Passes: 3", stats);
@@ -172,13 +177,12 @@ public class MainFormTests : IDisposable
 	public void ForeverStreamRunsUntilStop()
 	{
 		Type("wfmFile", Waveform("a.iq", 4000));
-		string stats = null;
 		Click("play_btn_Click");
 		Pump(() => Get<StatusBarPanel>("statusBarPanel1").Text.StartsWith("Streaming a.iq"));
-		Answer(f => { stats = Said(f); f.Close(); });
+		AnswerStats();
 		Click("stop_btn_Click");
 		Assert.True(Get<GroupBox>("Waveform_GB").Enabled);
-		Pump(() => null != stats);
+		WaitStats();
 		Assert.Contains("Stopped.", stats);
 		Assert.Equal("Stream stopped.", Get<StatusBarPanel>("statusBarPanel1").Text);
 	}
@@ -194,10 +198,12 @@ public class MainFormTests : IDisposable
 		Application.DoEvents();
 		Assert.Equal(0, hw.SamplesWritten);
 		Assert.False(Get<Button>("play_btn").Enabled);
-		Answer(f => f.Close());
+		AnswerStats();
 		Click("stop_btn_Click");
 		Assert.True(Get<RadioButton>("SW_rb").Checked);
 		Assert.Equal(StartControl.Sw, Stream.TriggerStartSource);
+		WaitStats();
+		Assert.Contains("Samples streamed: 0", stats);
 	}
 
 	[Fact]
@@ -206,8 +212,11 @@ public class MainFormTests : IDisposable
 		Type("wfmFile", Waveform("a.iq", 4000));
 		Click("play_btn_Click");
 		Streaming stream = Stream;
+		AnswerStats();
 		form.Dispose();
 		Assert.Null(typeof(Streaming).GetField("m_worker", Any).GetValue(stream));
+		WaitStats();
+		Assert.Contains("Stopped.", stats);
 	}
 
 	[Fact]
@@ -218,5 +227,87 @@ public class MainFormTests : IDisposable
 		Assert.False(Stream.OpenFile(path));
 		Assert.False(Stream.OpenFile(Path.Combine(dir, "missing.bss")));
 		Assert.Equal(7, Stream.LoopCount);
+	}
+
+	[Fact]
+	public void MarkerSetupShowsItsLabelsAndCancelChangesNothing()
+	{
+		HardDiscStreamerResource hw = Hardware();
+		MarkerConfiguration before = Stream.MarkerConfiguration;
+		Answer(f => { f.Controls.OfType<ComboBox>().First().SelectedIndex = 3; f.Close(); });
+		Click("markerCnfg_btn_Click");
+		Assert.Same(before, Stream.MarkerConfiguration);
+		Assert.Equal(0, before.SFormat);
+		Answer(f => { ComboBox[] c = f.Controls.OfType<ComboBox>().ToArray(); c[0].SelectedIndex = 1; c[1].SelectedIndex = 2; c[2].SelectedIndex = 1; c[3].SelectedIndex = 2; Accept(f); });
+		Click("markerCnfg_btn_Click");
+		Assert.Equal("Waveform start", Text("m1_txt"));
+		Assert.Equal("Stream start", Text("m2_txt"));
+		Assert.Equal("Off", Text("m3_txt"));
+		Stream.HwConfig = hw;
+		Assert.Equal(new[] { 2, 1, 0, 0 }, hw.MarkerTypes);
+	}
+
+	[Fact]
+	public void XTimesAsksACountAboveZeroAndCancelFallsBackToForever()
+	{
+		Hardware();
+		ComboBox end = Get<ComboBox>("OnWfmEnd_CB");
+		end.SelectedIndex = 2;
+		Answer(f => { f.Controls.OfType<TextBox>().First().Text = "0"; Accept(f); }, f => f.Close(),
+			f => { f.Controls.OfType<TextBox>().First().Text = "4"; Accept(f); });
+		Call("updateWfmEnd_CB_Index");
+		Assert.Equal(TerminationType.XTimes, Stream.LoopType);
+		Assert.Equal(4, Stream.LoopCount);
+		end.SelectedIndex = 2;
+		Answer(f => f.Close());
+		Call("updateWfmEnd_CB_Index");
+		Assert.Equal(0, end.SelectedIndex);
+		Assert.Equal(TerminationType.Forever, Stream.LoopType);
+		Assert.Equal("Loop count canceled; looping forever.", Get<StatusBarPanel>("statusBarPanel1").Text);
+	}
+
+	[Fact]
+	public void SaveNewAndOpenBringTheSettingsBack()
+	{
+		Hardware();
+		Type("wfmFile", Waveform("a.iq", 4000));
+		Type("rate_TB", "2");
+		Answer(f => { ComboBox[] c = f.Controls.OfType<ComboBox>().ToArray(); c[0].SelectedIndex = 1; c[2].SelectedIndex = 1; Accept(f); });
+		Click("menuAdvConfig_Click");
+		Get<ComboBox>("LastSampleState_CB").SelectedIndex = 1;
+		string path = Path.Combine(dir, "s.bss");
+		Get<fInfo>("m_stateFile").Info = new FileInfo(path);
+		Click("menuSave_Click");
+		Click("menuNew_Click");
+		Assert.Equal("", Text("wfmFile"));
+		Assert.Equal("0", Text("smplEnd"));
+		Assert.Equal("1", Text("rate_TB"));
+		Assert.Equal(TriggerPolarity.Positive, Stream.TriggerStartPolarity);
+		Assert.Equal(0, Get<ComboBox>("LastSampleState_CB").SelectedIndex);
+		Answer(f => { f.Controls.OfType<ComboBox>().First(c => ComboBoxStyle.DropDown == c.DropDownStyle).Text = path; Accept(f); });
+		Click("menuOpen_Click");
+		Assert.Equal("a.iq", Text("wfmFile"));
+		Assert.Equal("1000", Text("smplEnd"));
+		Assert.Equal("2", Text("rate_TB"));
+		Assert.Equal(TriggerPolarity.Negative, Stream.TriggerStartPolarity);
+		Assert.Equal(TriggerPolarity.Positive, Stream.TriggerUnderflowPolarity);
+		Assert.Equal(TriggerPolarity.Negative, Stream.TriggerReadyPolarity);
+		Assert.Equal(1, Get<ComboBox>("LastSampleState_CB").SelectedIndex);
+	}
+
+	[Fact]
+	public void HardwareConfigurationLeavesSimulationAndNoneBringsItBack()
+	{
+		int preselected = -1;
+		Answer(f => { f.Controls.OfType<ListBox>().First().SelectedIndex = 1; Accept(f); });
+		Click("menu_SelectHwConfig_Click");
+		Assert.Equal("", Get<StatusBarPanel>("statusBar_Sim").Text);
+		Assert.Equal("-10", Text("amplitude_TB"));
+		Assert.True(Get<TextBox>("rate_TB").Enabled);
+		Answer(f => { ListBox l = f.Controls.OfType<ListBox>().First(); preselected = l.SelectedIndex; l.SelectedIndex = 0; Accept(f); });
+		Click("menu_SelectHwConfig_Click");
+		Assert.Equal(1, preselected);
+		Assert.Equal("Simulated", Get<StatusBarPanel>("statusBar_Sim").Text);
+		Assert.Equal("NA", Text("amplitude_TB"));
 	}
 }
