@@ -238,7 +238,7 @@ namespace Agilent.BasebandStudio.N5110A
 
 			// Each combo step is a factor of 1000; index 2 gives 1e6.
 			double mult = System.Math.Pow(10, 3 * rateUnit_CB.SelectedIndex);
-			double rate = Double.Parse(rate_TB.Text, System.Globalization.NumberFormatInfo.InvariantInfo) * mult;
+			double rate = Double.Parse(rate_TB.Text, System.Globalization.NumberFormatInfo.CurrentInfo) * mult;
 			// The factor 1e7 converts seconds into TimeSpan ticks of 100 ns. For example,
 			// 1,000,000 samples at 1 MHz give 1e7 ticks, which is one second.
 			double num = Double.Parse(smplEnd.Text, System.Globalization.NumberFormatInfo.InvariantInfo) * System.Math.Pow(10, 7);
@@ -269,7 +269,7 @@ namespace Agilent.BasebandStudio.N5110A
 			tString = formatSec[0];
 
 			//how to display days correctly
-			if(tSpan.TotalDays > 1)
+			if(tSpan.TotalDays >= 1)
 			{
 				// When there are days, the second part holds hh:mm:ss. For example, "2.03:00:00"
 				// becomes "2 days 03:00:00".
@@ -480,7 +480,7 @@ namespace Agilent.BasebandStudio.N5110A
 				{
 					// Tries the user's culture first and falls back to invariant parsing, so both
 					// "1,5" and "1.5" work where a comma is the local decimal separator.
-					rate = Double.Parse(rate_TB.Text, System.Globalization.NumberFormatInfo.CurrentInfo) * mult;
+					rate = Double.Parse(rate_TB.Text, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.CurrentInfo) * mult;
 				}
 				catch(FormatException)
 				{
@@ -555,7 +555,7 @@ namespace Agilent.BasebandStudio.N5110A
 				double amp;
 				try
 				{
-					amp = Double.Parse(amplitude_TB.Text, System.Globalization.NumberFormatInfo.CurrentInfo);
+					amp = Double.Parse(amplitude_TB.Text, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.CurrentInfo);
 				}
 				catch(FormatException)
 				{
@@ -626,7 +626,7 @@ namespace Agilent.BasebandStudio.N5110A
 				double freq;
 				try
 				{
-					freq = Double.Parse(frequency_TB.Text, System.Globalization.NumberFormatInfo.CurrentInfo) * mult;
+					freq = Double.Parse(frequency_TB.Text, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.CurrentInfo) * mult;
 				}
 				catch(FormatException)
 				{
@@ -675,7 +675,7 @@ namespace Agilent.BasebandStudio.N5110A
 		{
 			// First check the length of the text box string
 			//   will indicate the units if greater than 6... etc
-			double newValLengthDec = Math.Ceiling(Convert.ToDouble(text, System.Globalization.NumberFormatInfo.InvariantInfo));
+			double newValLengthDec = Math.Ceiling(Convert.ToDouble(text, System.Globalization.NumberFormatInfo.CurrentInfo));
 			int newValLength = newValLengthDec.ToString().Length;
 
 			// test for G-Hz
@@ -683,7 +683,7 @@ namespace Agilent.BasebandStudio.N5110A
 			{
 				// For example, 2.5e9 rounds to 2500000000, which has 10 digits; the text becomes
 				// "2.5" and index 3 is returned.
-				double val = ((Convert.ToDouble(text, System.Globalization.NumberFormatInfo.InvariantInfo))/(System.Math.Pow(10, 9)));
+				double val = ((Convert.ToDouble(text, System.Globalization.NumberFormatInfo.CurrentInfo))/(System.Math.Pow(10, 9)));
 				text = val.ToString();
 				return 3;       // Giga
 			}
@@ -691,7 +691,7 @@ namespace Agilent.BasebandStudio.N5110A
 			// if not G-Hz, test for M-Hz
 			if((Math.Log(Convert.ToDouble(newValLength, System.Globalization.NumberFormatInfo.InvariantInfo)) / Math.Log(Convert.ToDouble(6, System.Globalization.NumberFormatInfo.InvariantInfo))) > 1)
 			{
-				double val = ((Convert.ToDouble(text, System.Globalization.NumberFormatInfo.InvariantInfo))/(System.Math.Pow(10, 6)));
+				double val = ((Convert.ToDouble(text, System.Globalization.NumberFormatInfo.CurrentInfo))/(System.Math.Pow(10, 6)));
 				text = val.ToString();
                 return 2;       // Mega
 			}
@@ -699,7 +699,7 @@ namespace Agilent.BasebandStudio.N5110A
 			// if not M-Hz, test for K-Hz
             if((Math.Log(Convert.ToDouble(newValLength, System.Globalization.NumberFormatInfo.InvariantInfo)) / Math.Log(Convert.ToDouble(3, System.Globalization.NumberFormatInfo.InvariantInfo))) > 1)
 			{
-				double val = ((Convert.ToDouble(text, System.Globalization.NumberFormatInfo.InvariantInfo))/(System.Math.Pow(10, 3)));
+				double val = ((Convert.ToDouble(text, System.Globalization.NumberFormatInfo.CurrentInfo))/(System.Math.Pow(10, 3)));
 				text = val.ToString();
 				return 1;      // Kilo
 			}
@@ -936,6 +936,7 @@ namespace Agilent.BasebandStudio.N5110A
 				MessageBox.Show("The digital bus cable is not connected to a configured source.\n\nPossible solutions:\nConnect the cable.\nRe-select the hardware configuration, to reset the source.", "Error Beginning Stream");
 				OnCompletedEvent(null, EventArgs.Empty);
 				updateStatusBar("");
+				return;
 			}
 			
 			// Ready is cleared after Start; OnReadyEvent sets it again on the next ready event.
@@ -1315,6 +1316,9 @@ namespace Agilent.BasebandStudio.N5110A
                 ClearUnderflowEvent();
                 update_Streaming(false);
 
+                // Set before Start, so that the stream waits for the hardware trigger and a failed
+                // start returns to a software start with the idle UI.
+                m_streamControl.TriggerStartSource = StartControl.Hw;
                 int err = m_streamControl.Start();
 
                 if (-400 == err)
@@ -1322,12 +1326,10 @@ namespace Agilent.BasebandStudio.N5110A
                     MessageBox.Show("The digital bus cable is not connected to a configured source.\n\nPossible solutions:\nConnect the cable.\nRe-select the hardware configuration, to reset the source.", "Error Beginning Stream");
                     OnCompletedEvent(null, EventArgs.Empty);
                     updateStatusBar("");
+                    return;
                 }
 
                 ClearReadyEvent();
-                // Set after Start, so that update_PlayBtn sees a non-software start and keeps Play
-                // disabled.
-                m_streamControl.TriggerStartSource = StartControl.Hw;
             }
         }
 

@@ -227,9 +227,9 @@ namespace Agilent.BasebandStudio.N5110A.Resources
 			m_worker = new Thread(delegate() { Run(go, file, rate, loop, count); });
 			m_worker.IsBackground = true;
 			m_worker.Start();
-			// Posted, so the start source is read once the caller's handler has returned: a
-			// software start lets the data flow, a hardware start leaves it to the trigger.
-			m_context.Post(delegate { if(StartControl.Sw == TriggerStartSource) go.Set(); }, null);
+			// A software start lets the data flow, a hardware start leaves it to the trigger.
+			if(StartControl.Sw == TriggerStartSource)
+				go.Set();
 			return 0;
 		}
 

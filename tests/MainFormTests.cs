@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -151,6 +152,22 @@ public class MainFormTests : IDisposable
 		Assert.Equal("500", Text("frequency_TB"));
 		Assert.Equal(1, Get<ComboBox>("frequencyUnit_CB").SelectedIndex);
 		Assert.Equal(500e3, Stream.Frequency);
+		CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+		Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Type("rate_TB", "0.0012345");
+			Assert.Equal(1234.5, Stream.SampleRate);
+			Assert.Equal("1,2345", Text("rate_TB"));
+			Assert.Equal(1, Get<ComboBox>("rateUnit_CB").SelectedIndex);
+			Assert.Equal("00:00:03", Text("timeEnd"));
+			Type("amplitude_TB", "-1.5");
+			Assert.Equal(-1.5, Stream.Amplitude);
+		}
+		finally
+		{
+			Thread.CurrentThread.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
