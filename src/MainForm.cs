@@ -679,7 +679,7 @@ namespace Agilent.BasebandStudio.N5110A
 			int newValLength = newValLengthDec.ToString().Length;
 
 			// test for G-Hz
-			if((Math.Log(Convert.ToDouble(newValLength, System.Globalization.NumberFormatInfo.InvariantInfo)) / Math.Log(Convert.ToDouble(9, System.Globalization.NumberFormatInfo.InvariantInfo))) > 1)
+			if((Math.Log(newValLength) / Math.Log(9)) > 1)
 			{
 				// For example, 2.5e9 rounds to 2500000000, which has 10 digits; the text becomes
 				// "2.5" and index 3 is returned.
@@ -689,7 +689,7 @@ namespace Agilent.BasebandStudio.N5110A
 			}
 
 			// if not G-Hz, test for M-Hz
-			if((Math.Log(Convert.ToDouble(newValLength, System.Globalization.NumberFormatInfo.InvariantInfo)) / Math.Log(Convert.ToDouble(6, System.Globalization.NumberFormatInfo.InvariantInfo))) > 1)
+			if((Math.Log(newValLength) / Math.Log(6)) > 1)
 			{
 				double val = ((Convert.ToDouble(text, System.Globalization.NumberFormatInfo.CurrentInfo))/(System.Math.Pow(10, 6)));
 				text = val.ToString();
@@ -697,7 +697,7 @@ namespace Agilent.BasebandStudio.N5110A
 			}
 
 			// if not M-Hz, test for K-Hz
-            if((Math.Log(Convert.ToDouble(newValLength, System.Globalization.NumberFormatInfo.InvariantInfo)) / Math.Log(Convert.ToDouble(3, System.Globalization.NumberFormatInfo.InvariantInfo))) > 1)
+            if((Math.Log(newValLength) / Math.Log(3)) > 1)
 			{
 				double val = ((Convert.ToDouble(text, System.Globalization.NumberFormatInfo.CurrentInfo))/(System.Math.Pow(10, 3)));
 				text = val.ToString();
