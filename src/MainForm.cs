@@ -239,9 +239,9 @@ namespace Agilent.BasebandStudio.N5110A
 			// Each combo step is a factor of 1000; index 2 gives 1e6.
 			double mult = System.Math.Pow(10, 3 * rateUnit_CB.SelectedIndex);
 			double rate = Double.Parse(rate_TB.Text, System.Globalization.NumberFormatInfo.CurrentInfo) * mult;
-			// The factor 1e7 converts seconds into TimeSpan ticks of 100 ns. For example,
-			// 1,000,000 samples at 1 MHz give 1e7 ticks, which is one second.
-			double num = Double.Parse(smplEnd.Text, System.Globalization.NumberFormatInfo.InvariantInfo) * System.Math.Pow(10, 7);
+			// Seconds are converted into TimeSpan ticks of 100 ns. For example, 1,000,000 samples
+			// at 1 MHz give 1e7 ticks, which is one second.
+			double num = Double.Parse(smplEnd.Text, System.Globalization.NumberFormatInfo.InvariantInfo) * TimeSpan.TicksPerSecond;
 			double nSec = num/rate;
 
 			if(0 == nSec)
