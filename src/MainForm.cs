@@ -428,8 +428,7 @@ namespace Agilent.BasebandStudio.N5110A
 			int index = rate_TB.Text.IndexOf('\n');
 			if(-1 != index)
 			{
-				string temp = rate_TB.Text.Replace("\r", "").Replace("\n", "");
-				rate_TB.Text = temp;
+				rate_TB.Text = rate_TB.Text.Replace("\r", "").Replace("\n", "");
 				rate_TB_Changed(sender, e);
 			}
 
@@ -497,8 +496,7 @@ namespace Agilent.BasebandStudio.N5110A
 		private void get_SampleRate()
 		{
 			this.rateUnit_CB.SelectedIndex = m_rateUnitIndex;
-			double rate = m_streamControl.SampleRate;
-			string prop = rate.ToString();
+			string prop = m_streamControl.SampleRate.ToString();
 			// Rescales the raw Hz value into the largest unit that fits and returns the matching
 			// combo index.
 			int idx = updateUnits(ref prop);
@@ -513,8 +511,7 @@ namespace Agilent.BasebandStudio.N5110A
 			int index = amplitude_TB.Text.IndexOf('\n');
 			if(-1 != index)
 			{
-				string temp = amplitude_TB.Text.Replace("\r", "").Replace("\n", "");
-				amplitude_TB.Text = temp;
+				amplitude_TB.Text = amplitude_TB.Text.Replace("\r", "").Replace("\n", "");
 				amplitude_TB_Changed(sender, e);
 			}
 
@@ -570,8 +567,7 @@ namespace Agilent.BasebandStudio.N5110A
 
 		private void get_Amplitude()
 		{
-			double amplitude = m_streamControl.Amplitude;
-			this.amplitude_TB.Text = amplitude.ToString();
+			this.amplitude_TB.Text = m_streamControl.Amplitude.ToString();
 			this.amplitude_TB.Update();
 		}
 
@@ -580,8 +576,7 @@ namespace Agilent.BasebandStudio.N5110A
 			int index = frequency_TB.Text.IndexOf('\n');
 			if(-1 != index)
 			{
-				string temp = frequency_TB.Text.Replace("\r", "").Replace("\n", "");
-				frequency_TB.Text = temp;
+				frequency_TB.Text = frequency_TB.Text.Replace("\r", "").Replace("\n", "");
 				frequency_TB_Changed(sender, e);
 			}
 
@@ -643,8 +638,7 @@ namespace Agilent.BasebandStudio.N5110A
 		private void Get_frequency()
 		{
 			this.frequencyUnit_CB.SelectedIndex = m_freqUnitIndex;
-			double frequency = m_streamControl.Frequency;
-			string prop = frequency.ToString();
+			string prop = m_streamControl.Frequency.ToString();
 
 			updateTBCBpair(prop, ref frequency_TB, ref frequencyUnit_CB);
 		}
@@ -1097,8 +1091,7 @@ namespace Agilent.BasebandStudio.N5110A
 			int index = wfmFile.Text.IndexOf('\n');
 			if(-1 != index)
 			{
-				string temp = wfmFile.Text.Replace("\r", "").Replace("\n", "");
-				wfmFile.Text = temp;
+				wfmFile.Text = wfmFile.Text.Replace("\r", "").Replace("\n", "");
 
 				// A name that is not rooted is taken as relative to the current waveform folder.
 				if(!Path.IsPathRooted(wfmFile.Text))
